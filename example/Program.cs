@@ -99,7 +99,7 @@ public static class Game
     public static void Show()
     {
         var parts = Player.Scene.SelectMany(g => g.components).ToList();
-        string Playing<T>(Func<T, bool> playing) => string.Join(" ", parts.OfType<T>().Where(playing).Select(p => (p as Component).gameObject.name));
+        string Playing<T>(Func<T, bool> playing) where T : Component => string.Join(" ", parts.OfType<T>().Where(playing).Select(p => p.gameObject.name));
         var animator = Dragon.GetComponent<Animator>();
         Console.WriteLine($"  egg {GameManager.IsEgg}, baby {GameManager.IsBabyDragon}, teen {GameManager.IsTeenDragon}; TeenTime {GameManager.TeenTime:0.00}, TrainTime {GameManager.TrainTime}; counter {Counter.text}");
         Console.WriteLine($"  satiety {Satiety.color}; training {Training.color}; sky {Sky.sprite?.name}; dragon at {Dragon.transform.position}");
