@@ -1,5 +1,4 @@
-// The start: plays the engine's part for the game's scripts on the stand-in in stubs/. It builds the scene,
-// reads the player's actions, one a line, runs their frames and prints what the scene shows.
+// The start: plays the engine's part for the scripts on the stand-in in stubs/ (see README).
 using System;
 using System.IO;
 using System.Linq;

@@ -19,7 +19,7 @@ public class ShareImage : MonoBehaviour
     /// While a share is pending, this call starts no new coroutine. It still replaces the bytes,
     /// and the pending share writes those.
     /// </summary>
-    public void Share(byte[] _data, string _tip = "image/jpeg")
+    public void Share(byte[] _data, string _tip = "image/png")
     {
         tip = _tip;
         dataToSave = _data;
@@ -48,12 +48,14 @@ public class ShareImage : MonoBehaviour
 			AndroidJavaObject intentObject = new AndroidJavaObject ("android.content.Intent");
 			intentObject.Call<AndroidJavaObject> ("setAction", intentClass.GetStatic<string> ("ACTION_SEND"));
 			
-			AndroidJavaClass uriClass = new AndroidJavaClass ("android.net.Uri");
-			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject> ("parse", "file://" + destination);
+			// A file:// uri can't leave the app: the provider in Plugins/Android lends a content:// one.
+			AndroidJavaClass uriClass = new AndroidJavaClass ("androidx.core.content.FileProvider");
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject> ("getUriForFile", new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity"), Application.identifier + ".fileprovider", new AndroidJavaObject ("java.io.File", destination));
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
+			intentObject.Call<AndroidJavaObject>("addFlags", 1); // FLAG_GRANT_READ_URI_PERMISSION
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), shareText + gameLink);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
-            // The MIME type comes from the caller. It defaults to image/jpeg.
+            // The MIME type comes from the caller. It defaults to image/png, as the file is named.
             intentObject.Call<AndroidJavaObject>("setType", tip);
 			
 			AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");

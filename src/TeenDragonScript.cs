@@ -143,7 +143,7 @@ public class TeenDragonScript : MonoBehaviour
 
     /// <summary>
     /// Skips the line if a voice, a recording or the microphone's playback is active. The next call
-    /// is scheduled only after a line plays.
+    /// is scheduled either way.
     /// </summary>
     void VoiceHebe()
     {
@@ -156,12 +156,12 @@ public class TeenDragonScript : MonoBehaviour
                     Voice.clip = TeenVoice[UnityEngine.Random.Range(0, TeenVoice.Length)];
                     FlyAnim.SetTrigger("Talk");
                     Voice.Play();
-                    Invoke("VoiceHebe", UnityEngine.Random.Range(5, 20));
 
                 }
 
             }
         }
+        Invoke("VoiceHebe", UnityEngine.Random.Range(5, 20));
     }
 
 

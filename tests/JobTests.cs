@@ -5,7 +5,7 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// The stand-in's state is static: the tests of one class run one at a time, each in the example's scene, built anew.
+// The stand-in's state is static, so the tests share one class, each in the example's scene built anew.
 public class JobTests
 {
     public JobTests()
@@ -66,7 +66,7 @@ public class JobTests
         Application.isEditor = isEditor;
         Application.persistentDataPath = Directory.CreateTempSubdirectory().FullName;
         var share = GameObject.Find("Share").GetComponent<ShareImage>();
-        share.Share(new byte[] { 1 }, "image/png");
+        share.Share(new byte[] { 1 }, "image/jpeg");
         share.Share(new byte[] { 2 });
         Player.Frame();
         var file = Assert.Single(Directory.GetFiles(Application.persistentDataPath));
@@ -80,8 +80,8 @@ public class JobTests
         }
         var intentObject = Assert.Single(starts).args[0];
         var intent = AndroidJavaObject.Log.Where(c => c.target == intentObject).ToList();
-        Assert.Equal(new[] { "setAction ACTION_SEND", "putExtra EXTRA_STREAM", "putExtra EXTRA_TEXT", "putExtra EXTRA_SUBJECT", "setType image/jpeg" }, intent.Select(c => c.method + " " + c.args[0]));
-        Assert.Equal("android.net.Uri(file://" + file + ")", intent[1].args[1].ToString());
+        Assert.Equal(new[] { "setAction ACTION_SEND", "putExtra EXTRA_STREAM", "addFlags 1", "putExtra EXTRA_TEXT", "putExtra EXTRA_SUBJECT", "setType image/png" }, intent.Select(c => c.method + " " + c.args[0]));
+        Assert.Equal($"androidx.core.content.FileProvider(currentActivity(), {Application.identifier}.fileprovider, java.io.File({file}))", intent[1].args[1].ToString());
     }
 
     [Fact]
@@ -162,7 +162,7 @@ public class JobTests
     [Theory]
     [InlineData(0)]
     [InlineData(20)]
-    public void TeenDragonSpeaksAfter5To14SecondsThenEvery5To19UnlessTheMicrophonePlaysBack(float playback)
+    public void TeenDragonSpeaksAfter5To14SecondsThenEvery5To19AndWaitsOutTheMicrophonesPlayback(float playback)
     {
         var microphone = GameObject.Find("Microphone").GetComponent<AudioSource>();
         microphone.clip = new AudioClip { length = playback };
@@ -179,7 +179,7 @@ public class JobTests
         }
         if (playback > 0)
         {
-            Assert.Empty(talks);
+            Assert.InRange(talks[0], playback, 40);
             return;
         }
         Assert.InRange(talks[0], 5, 14.1f);

@@ -109,7 +109,6 @@ namespace UnityEngine
         }
     }
 
-    // The host's side: the scene, game time, and one frame of the player loop.
     public static class Player
     {
         public static List<GameObject> Scene = new();
@@ -152,8 +151,7 @@ namespace UnityEngine
             part.GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(part, null);
         }
 
-        // Start once before a script's first Update, Update on active objects, the due Invokes and
-        // Destroys, then the coroutines, resumed at the end of the frame.
+        // Starts, Updates, due Invokes and Destroys, then coroutines, at the frame's end.
         public static void Frame(float deltaTime = 1 / 60f)
         {
             var scripts = Scene.Where(g => g.activeSelf).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();

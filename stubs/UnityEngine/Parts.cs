@@ -51,7 +51,7 @@ namespace UnityEngine
         public void Play() => end = Player.time + (clip?.length ?? 0);
     }
 
-    // No physics: the forces are added up, and a host places the body.
+    // No physics: forces are summed.
     public class Rigidbody2D : Component
     {
         public Vector3 force;
@@ -68,7 +68,6 @@ namespace UnityEngine
         public void Stop() => isPlaying = false;
     }
 
-    // An orthographic view of 100 pixels a world unit, the origin at screen point (540, 960); depth is kept.
     public class Camera
     {
         public static Camera main = new Camera();
@@ -116,6 +115,7 @@ namespace UnityEngine
     {
         public static string persistentDataPath = Path.GetTempPath();
         public static bool isEditor;
+        public static string identifier = "com.example.dragon";
     }
 
     public class WaitForEndOfFrame
@@ -128,7 +128,7 @@ namespace UnityEngine
         public static bool IsRecording(string deviceName) => false;
     }
 
-    // No Android here: each call is kept in Log, so a host can read the intent that was started.
+    // No Android: the calls are only logged.
     public class AndroidJavaObject
     {
         public static List<(AndroidJavaObject target, string method, object[] args)> Log = new();
