@@ -48,9 +48,11 @@ public class ShareImage : MonoBehaviour
 			AndroidJavaObject intentObject = new AndroidJavaObject ("android.content.Intent");
 			intentObject.Call<AndroidJavaObject> ("setAction", intentClass.GetStatic<string> ("ACTION_SEND"));
 			
+			AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
+			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
 			// A file:// uri can't leave the app: the provider in Plugins/Android lends a content:// one.
 			AndroidJavaClass uriClass = new AndroidJavaClass ("androidx.core.content.FileProvider");
-			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject> ("getUriForFile", new AndroidJavaClass ("com.unity3d.player.UnityPlayer").GetStatic<AndroidJavaObject> ("currentActivity"), Application.identifier + ".fileprovider", new AndroidJavaObject ("java.io.File", destination));
+			AndroidJavaObject uriObject = uriClass.CallStatic<AndroidJavaObject> ("getUriForFile", currentActivity, Application.identifier + ".fileprovider", new AndroidJavaObject ("java.io.File", destination));
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string> ("EXTRA_STREAM"), uriObject);
 			intentObject.Call<AndroidJavaObject>("addFlags", 1); // FLAG_GRANT_READ_URI_PERMISSION
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), shareText + gameLink);
@@ -58,8 +60,6 @@ public class ShareImage : MonoBehaviour
             // The MIME type comes from the caller. It defaults to image/png, as the file is named.
             intentObject.Call<AndroidJavaObject>("setType", tip);
 			
-			AndroidJavaClass unity = new AndroidJavaClass ("com.unity3d.player.UnityPlayer");
-			AndroidJavaObject currentActivity = unity.GetStatic<AndroidJavaObject> ("currentActivity");
 			// startActivity returns once the chooser is launched, so the flag clears before the
 			// user finishes sharing.
 			currentActivity.Call ("startActivity", intentObject);
