@@ -36,7 +36,7 @@ public class ShareImage : MonoBehaviour
 
 		// The name has one-second resolution, so two shares in the same second write to the same
 		// file.
-		string destination = Path.Combine(Application.persistentDataPath,System.DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
+		string destination = Path.Combine(Application.persistentDataPath,DateTime.Now.ToString("yyyy-MM-dd-HHmmss") + ".png");
         Debug.Log(destination);
 		File.WriteAllBytes(destination, dataToSave);
 

@@ -25,7 +25,7 @@ public class SpiderHitScript : MonoBehaviour
     {
         GameObject mash = Instantiate(Smash, transform.position , Quaternion.identity);
         // The spider is deactivated rather than destroyed. The net is destroyed.
-        gameObject.transform.gameObject.SetActive(false);
+        gameObject.SetActive(false);
         Destroy(net);
         // The smash effect is removed after one second.
         Destroy(mash,1f);

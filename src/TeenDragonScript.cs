@@ -94,7 +94,7 @@ public class TeenDragonScript : MonoBehaviour
             Destroy(GameObject.Find("Web(Clone)"));
 
             // Find sees only active objects, so pnlVoice must be active at this point.
-            GameObject.Find("pnlVoice").gameObject.SetActive(false);
+            GameObject.Find("pnlVoice").SetActive(false);
 
             Instantiate(Final, transform.position, Quaternion.identity);
             Destroy(gameObject);
@@ -115,7 +115,7 @@ public class TeenDragonScript : MonoBehaviour
         
         
         // Fire breathes only within the band from -1.2 to -1, exclusive.
-        if (transform.position.y > -(1.2f))
+        if (transform.position.y > -1.2f)
         {
             if(transform.position.y < -1f)
               FlameThrow();
@@ -137,8 +137,8 @@ public class TeenDragonScript : MonoBehaviour
 
     void FlameThrow()
     {
-        GameObject.Find("FlamethrowerFire").transform.GetComponent<ParticleSystem>().Play();
-        GameObject.Find("FlamethrowerFire").transform.GetComponent<AudioSource>().Play();
+        GameObject.Find("FlamethrowerFire").GetComponent<ParticleSystem>().Play();
+        GameObject.Find("FlamethrowerFire").GetComponent<AudioSource>().Play();
     }
 
     /// <summary>

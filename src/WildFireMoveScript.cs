@@ -18,7 +18,7 @@ public class WildFireMoveScript : MonoBehaviour
     private void OnMouseDrag()
     {
         // Keeps the object's current camera depth so the drag moves it only in screen x and y.
-        float ZPos = Camera.main.WorldToScreenPoint((gameObject.transform.position)).z;
+        float ZPos = Camera.main.WorldToScreenPoint(transform.position).z;
 
         transform.position = Camera.main.ScreenToWorldPoint(new Vector3(Input.mousePosition.x, Input.mousePosition.y, ZPos));
 

@@ -45,8 +45,6 @@ namespace UnityEngine
             Player.Scene.Add(this);
         }
 
-        public GameObject gameObject => this;
-
         public static GameObject Find(string name) => Player.Scene.Find(g => g.activeSelf && g.name == name);
 
         public void SetActive(bool value) => activeSelf = value;
