@@ -13,15 +13,15 @@ public class ShareImage : MonoBehaviour
     string shareText = "Dragon X.Talk,feed,grow\n";
     string gameLink = "Download the game on play store at \nhttps://play.google.com/store/apps/details?id=com.RenriLix.MyDragonX";
     string subject = "Dragon X Subject";
-    string tip;
+    string mimeType;
 
     /// <summary>
     /// While a share is pending, this call starts no new coroutine. It still replaces the bytes,
     /// and the pending share writes those.
     /// </summary>
-    public void Share(byte[] _data, string _tip = "image/png")
+    public void Share(byte[] _data, string _mimeType = "image/png")
     {
-        tip = _tip;
+        mimeType = _mimeType;
         dataToSave = _data;
         if (!isProcessing)
         {
@@ -58,7 +58,7 @@ public class ShareImage : MonoBehaviour
 			intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string> ("EXTRA_TEXT"), shareText + gameLink);
             intentObject.Call<AndroidJavaObject>("putExtra", intentClass.GetStatic<string>("EXTRA_SUBJECT"), subject);
             // The MIME type comes from the caller. It defaults to image/png, as the file is named.
-            intentObject.Call<AndroidJavaObject>("setType", tip);
+            intentObject.Call<AndroidJavaObject>("setType", mimeType);
 			
 			// startActivity returns once the chooser is launched, so the flag clears before the
 			// user finishes sharing.
