@@ -23,12 +23,12 @@ public class SpiderHitScript : MonoBehaviour
     /// </summary>
     private void OnMouseDown()
     {
-        GameObject mash = Instantiate(Smash, transform.position , Quaternion.identity);
+        GameObject smash = Instantiate(Smash, transform.position , Quaternion.identity);
         // The spider is deactivated rather than destroyed. The net is destroyed.
         gameObject.SetActive(false);
         Destroy(net);
         // The smash effect is removed after one second.
-        Destroy(mash,1f);
+        Destroy(smash,1f);
     }
 
     
